@@ -152,9 +152,9 @@ public class Car
 	{
 		get
 		{
-			if (AccLevel < GameData.upFuel[id].Length)
+			if (AccLevel < GameData.upAcc[id].Length)
 			{
-				return GameData.upFuel[id][AccLevel];
+				return GameData.upAcc[id][AccLevel];
 			}
 			return 0;
 		}

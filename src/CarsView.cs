@@ -520,7 +520,7 @@ public class CarsView : PanelBase<CarsView>
 		}
 		else
 		{
-			CarPos.transform.parent.gameObject.SetActive(true);
+			CarPos.transform.parent.gameObject.transform.parent.gameObject.SetActive(true);
 			imgBonus.gameObject.SetActive(false);
 			btnBack.gameObject.SetActive(true);
 		}

@@ -17,6 +17,7 @@ public class GameContext : MonoBehaviour
 			return;
 		}
 		gameContext = this;
+		Object.DontDestroyOnLoad(base.gameObject);
 		GameManager.SetPackage("com.racing.moto.mar.iracing");
 		GameInterface gameInterfaceImp = new GameInterfaceImp();
 		gameInterfaceImp.SetInterface(gameInterfaceImp);
@@ -44,6 +45,19 @@ public class GameContext : MonoBehaviour
 			new ResManager();
 		}
 		Time.timeScale = 1f;
+	}
+
+	private void OnApplicationPause(bool pause)
+	{
+		if (pause)
+		{
+			PreviewLabs.PlayerPrefs.Flush();
+		}
+	}
+
+	private void OnApplicationQuit()
+	{
+		PreviewLabs.PlayerPrefs.Flush();
 	}
 
 	public void GetDia(string str)

@@ -286,11 +286,11 @@ public class GameMgr
 		else
 		{
 			lineCarControl.fullAudioSource.Stop();
-			lineCarControl.flame.SetActive(false);
-			if (lineCarControl.Fuel > 0f)
+			if (lineCarControl.flame.activeSelf)
 			{
 				lineCarControl.MaxSpeed -= 20f;
 			}
+			lineCarControl.flame.SetActive(false);
 		}
 	}
 

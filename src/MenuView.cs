@@ -105,7 +105,7 @@ public class MenuView:PanelBase<MenuView>
 
     public void ShowPanel()
     {
-        // Gift opens no panel here. GameStart runs for every bp value.
+        // GameStart runs for every bp value.
         switch (GameMgr.bp)
         {
             case BackPanel.Normal:
@@ -123,6 +123,8 @@ public class MenuView:PanelBase<MenuView>
                 CarsView.Instance.ShowPanel();
                 break;
             case BackPanel.Gift:
+                CarsView.Instance.ShowPanel();
+                PanelBase<ShopView>.Instance.ShowShopimgSpecialPanel();
                 break;
         }
 

@@ -182,8 +182,7 @@ public class Player
             coins = value;
 
             PlayerPrefs.SetInt(STR_COINS, value);
-            // Coins is the only value this class flushes straight away. The others stay unflushed
-            // until some later Flush.
+            // Coins is flushed straight away; the rest is flushed when the game closes or pauses.
             PlayerPrefs.Flush();
         }
     }

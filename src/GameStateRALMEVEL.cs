@@ -1,0 +1,8 @@
+public enum GameStateRALMEVEL
+{
+	MENU,
+	GAMEPLAY,
+	PAUSE,
+	GAMEOVER,
+	EXIT
+}
