@@ -19,7 +19,7 @@ namespace GooglePlayGames
 	{
 		public static bool DebugLogEnabled;
 		public static PlayGamesPlatform Instance { get; } = new PlayGamesPlatform();
-		bool authenticated;
+		static bool authenticated;
 
 		public static void InitializeInstance(BasicApi.PlayGamesClientConfiguration config)
 		{
