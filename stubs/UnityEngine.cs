@@ -244,11 +244,6 @@ namespace UnityEngine
 				}
 			}
 		}
-
-		public bool isActiveAndEnabled
-		{
-			get { return on && gameObject.activeInHierarchy; }
-		}
 	}
 
 	public class MonoBehaviour : Behaviour
@@ -286,22 +281,6 @@ namespace UnityEngine
 		public void StopCoroutine(string methodName)
 		{
 			EngineHost.coroutines.RemoveAll(c => c.owner == this && c.methodName == methodName);
-		}
-
-		public void StopAllCoroutines()
-		{
-			EngineHost.coroutines.RemoveAll(c => c.owner == this);
-		}
-
-		public void Invoke(string methodName, float time)
-		{
-			StartCoroutine(InvokeLater(methodName, time));
-		}
-
-		private IEnumerator InvokeLater(string methodName, float time)
-		{
-			yield return new WaitForSeconds(time);
-			EngineHost.Send(this, methodName);
 		}
 	}
 
@@ -387,47 +366,10 @@ namespace UnityEngine
 			set { localRotation = Quaternion.Euler(value); }
 		}
 
-		public Vector3 eulerAngles
-		{
-			get { return rotation.eulerAngles; }
-			set { rotation = Quaternion.Euler(value); }
-		}
-
-		public int childCount
-		{
-			get { return children.Count; }
-		}
-
-		public Transform GetChild(int index)
-		{
-			return children[index];
-		}
-
-		public Transform Find(string n)
-		{
-			return children.FirstOrDefault(c => c.name == n);
-		}
-
-		public void Translate(Vector3 translation)
-		{
-			position += translation;
-		}
 	}
 
 	public class RectTransform : Transform
 	{
-	}
-
-	public struct Vector2
-	{
-		public float x;
-		public float y;
-
-		public Vector2(float x, float y)
-		{
-			this.x = x;
-			this.y = y;
-		}
 	}
 
 	public struct Vector3
@@ -445,19 +387,10 @@ namespace UnityEngine
 
 		public static Vector3 zero { get { return new Vector3(0f, 0f, 0f); } }
 		public static Vector3 one { get { return new Vector3(1f, 1f, 1f); } }
-		public static Vector3 forward { get { return new Vector3(0f, 0f, 1f); } }
-		public static Vector3 back { get { return new Vector3(0f, 0f, -1f); } }
-		public static Vector3 up { get { return new Vector3(0f, 1f, 0f); } }
-		public static Vector3 right { get { return new Vector3(1f, 0f, 0f); } }
 
 		public float magnitude
 		{
 			get { return (float)Math.Sqrt(x * x + y * y + z * z); }
-		}
-
-		public Vector3 normalized
-		{
-			get { return magnitude > 1E-05f ? this / magnitude : zero; }
 		}
 
 		public static Vector3 operator +(Vector3 a, Vector3 b) { return new Vector3(a.x + b.x, a.y + b.y, a.z + b.z); }
@@ -487,12 +420,6 @@ namespace UnityEngine
 		public static Vector3 Lerp(Vector3 a, Vector3 b, float t)
 		{
 			return a + (b - a) * Mathf.Clamp01(t);
-		}
-
-		public static Vector3 MoveTowards(Vector3 current, Vector3 target, float maxDistanceDelta)
-		{
-			Vector3 delta = target - current;
-			return delta.magnitude <= maxDistanceDelta ? target : current + delta.normalized * maxDistanceDelta;
 		}
 
 		public override string ToString()
@@ -586,13 +513,9 @@ namespace UnityEngine
 		}
 
 		public static Color white { get { return new Color(1f, 1f, 1f); } }
-		public static Color black { get { return new Color(0f, 0f, 0f); } }
 		public static Color red { get { return new Color(1f, 0f, 0f); } }
-		public static Color green { get { return new Color(0f, 1f, 0f); } }
 		public static Color blue { get { return new Color(0f, 0f, 1f); } }
 		public static Color yellow { get { return new Color(1f, 0.92156863f, 0.015686275f); } }
-		public static Color gray { get { return new Color(0.5f, 0.5f, 0.5f); } }
-		public static Color clear { get { return new Color(0f, 0f, 0f, 0f); } }
 
 		public static bool operator ==(Color x, Color y) { return x.r == y.r && x.g == y.g && x.b == y.b && x.a == y.a; }
 		public static bool operator !=(Color x, Color y) { return !(x == y); }
@@ -624,15 +547,7 @@ namespace UnityEngine
 		public static float Abs(float v) { return Math.Abs(v); }
 		public static float Min(float a, float b) { return Math.Min(a, b); }
 		public static float Max(float a, float b) { return Math.Max(a, b); }
-		public static float Sign(float v) { return v >= 0f ? 1f : -1f; }
-		public static float Round(float v) { return (float)Math.Round(v); }
 		public static int FloorToInt(float v) { return (int)Math.Floor(v); }
-		public static int RoundToInt(float v) { return (int)Math.Round(v); }
-
-		public static float MoveTowards(float current, float target, float maxDelta)
-		{
-			return Math.Abs(target - current) <= maxDelta ? target : current + Sign(target - current) * maxDelta;
-		}
 	}
 
 	public static class Random
@@ -648,11 +563,6 @@ namespace UnityEngine
 		{
 			return min + (float)rng.NextDouble() * (max - min);
 		}
-
-		public static float value
-		{
-			get { return (float)rng.NextDouble(); }
-		}
 	}
 
 	public static class Time
@@ -660,7 +570,7 @@ namespace UnityEngine
 		internal static double now;
 
 		public static float timeScale = 1f;
-		public static float unscaledDeltaTime = EngineHost.FrameTime;
+		internal static float unscaledDeltaTime = EngineHost.FrameTime;
 		public static int frameCount;
 
 		public static float deltaTime
@@ -711,17 +621,11 @@ namespace UnityEngine
 	public static class Debug
 	{
 		public static void Log(object message) { Console.WriteLine(message); }
-		public static void LogWarning(object message) { Console.WriteLine("Warning: " + message); }
 		public static void LogError(object message) { Console.WriteLine("Error: " + message); }
 	}
 
 	public static class Resources
 	{
-		public static Object Load(string path)
-		{
-			return new Object { name = path };
-		}
-
 		public static T Load<T>(string path) where T : Object, new()
 		{
 			return new T { name = path };
@@ -740,7 +644,6 @@ namespace UnityEngine
 	{
 		public AudioClip clip;
 		public bool loop;
-		public bool mute;
 		public float volume = 1f;
 		public float pitch = 1f;
 
@@ -764,22 +667,6 @@ namespace UnityEngine
 	{
 		private Dictionary<string, Color> colors = new Dictionary<string, Color>();
 
-		public Material()
-		{
-		}
-
-		public Material(Material source)
-		{
-			name = source.name;
-			colors = new Dictionary<string, Color>(source.colors);
-		}
-
-		public Color color
-		{
-			get { return GetColor("_Color"); }
-			set { SetColor("_Color", value); }
-		}
-
 		public void SetColor(string propertyName, Color value)
 		{
 			colors[propertyName] = value;
@@ -794,8 +681,6 @@ namespace UnityEngine
 	public class Rigidbody : Component
 	{
 		public bool isKinematic;
-		public bool useGravity = true;
-		public Vector3 velocity;
 	}
 
 	public class Collider : Component
@@ -837,8 +722,6 @@ namespace UnityEngine
 		public Collider collider;
 
 		public GameObject gameObject { get { return collider.gameObject; } }
-		public Transform transform { get { return collider.transform; } }
-		public Rigidbody rigidbody { get { return collider.attachedRigidbody; } }
 	}
 
 	// Keeps what is reported to it and prints what its screens would show.
