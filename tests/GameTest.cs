@@ -33,6 +33,10 @@ public abstract class GameTest : IDisposable
 	public void Dispose()
 	{
 		Console.SetOut(console);
+		if (Directory.Exists(data))
+		{
+			Directory.Delete(data, true);
+		}
 		Assert.Empty(EngineHost.errors);
 	}
 
