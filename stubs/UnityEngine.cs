@@ -216,16 +216,6 @@ namespace UnityEngine
 		{
 			return go.GetComponent<T>();
 		}
-
-		public T GetComponentInChildren<T>()
-		{
-			return go.GetComponentInChildren<T>();
-		}
-
-		public T[] GetComponentsInChildren<T>(bool includeInactive = false)
-		{
-			return go.GetComponentsInChildren<T>(includeInactive);
-		}
 	}
 
 	public class Behaviour : Component
