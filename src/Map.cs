@@ -30,7 +30,10 @@ public class Map
 
 	public bool Locked
 	{
-		get => locked;
+		get
+		{
+			return locked;
+		}
 		set
 		{
 			locked = value;

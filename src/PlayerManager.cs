@@ -14,60 +14,120 @@ public class PlayerManager
 
 	public int Coins
 	{
-		get => player.Coins;
-		set => player.Coins = value;
+		get
+		{
+			return player.Coins;
+		}
+		set
+		{
+			player.Coins = value;
+		}
 	}
 
 	public int Tickets
 	{
-		get => player.Tickets;
-		set => player.Tickets = value;
+		get
+		{
+			return player.Tickets;
+		}
+		set
+		{
+			player.Tickets = value;
+		}
 	}
 
 	public bool RemoveAds
 	{
-		get => player.RemoveAds;
-		set => player.RemoveAds = value;
+		get
+		{
+			return player.RemoveAds;
+		}
+		set
+		{
+			player.RemoveAds = value;
+		}
 	}
 
 	public bool Gift0
 	{
-		get => player.Gift0;
-		set => player.Gift0 = value;
+		get
+		{
+			return player.Gift0;
+		}
+		set
+		{
+			player.Gift0 = value;
+		}
 	}
 
 	public bool Gift1
 	{
-		get => player.Gift1;
-		set => player.Gift1 = value;
+		get
+		{
+			return player.Gift1;
+		}
+		set
+		{
+			player.Gift1 = value;
+		}
 	}
 
 	public bool Gift2
 	{
-		get => player.Gift2;
-		set => player.Gift2 = value;
+		get
+		{
+			return player.Gift2;
+		}
+		set
+		{
+			player.Gift2 = value;
+		}
 	}
 
 	// The best score of each mode: a lower one leaves it.
 	public int Score0
 	{
-		get => player.Score0;
-		set => player.Score0 = Math.Max(value, player.Score0);
+		get
+		{
+			return player.Score0;
+		}
+		set
+		{
+			player.Score0 = Math.Max(value, player.Score0);
+		}
 	}
 
 	public int Score1
 	{
-		get => player.Score1;
-		set => player.Score1 = Math.Max(value, player.Score1);
+		get
+		{
+			return player.Score1;
+		}
+		set
+		{
+			player.Score1 = Math.Max(value, player.Score1);
+		}
 	}
 
 	public int Score2
 	{
-		get => player.Score2;
-		set => player.Score2 = Math.Max(value, player.Score2);
+		get
+		{
+			return player.Score2;
+		}
+		set
+		{
+			player.Score2 = Math.Max(value, player.Score2);
+		}
 	}
 
-	public int MaxScore => Math.Max(Score0, Math.Max(Score1, Score2));
+	public int MaxScore
+	{
+		get
+		{
+			return Math.Max(Score0, Math.Max(Score1, Score2));
+		}
+	}
 
 	public void AddCoins(int n)
 	{

@@ -17,14 +17,23 @@ public class SetManager
 
 	public bool UseMirrors
 	{
-		get => PlayerPrefs.GetBool("SET_MIRRORS", true);
-		set => PlayerPrefs.SetBool("SET_MIRRORS", value);
+		get
+		{
+			return PlayerPrefs.GetBool("SET_MIRRORS", true);
+		}
+		set
+		{
+			PlayerPrefs.SetBool("SET_MIRRORS", value);
+		}
 	}
 
 	// Muted silences every sound of the game.
 	public bool SoundMute
 	{
-		get => PlayerPrefs.GetBool("SET_MUTE", false);
+		get
+		{
+			return PlayerPrefs.GetBool("SET_MUTE", false);
+		}
 		set
 		{
 			PlayerPrefs.SetBool("SET_MUTE", value);
@@ -34,15 +43,27 @@ public class SetManager
 
 	public int CameraType
 	{
-		get => PlayerPrefs.GetInt("SET_CAMERA", 0);
-		set => PlayerPrefs.SetInt("SET_CAMERA", value);
+		get
+		{
+			return PlayerPrefs.GetInt("SET_CAMERA", 0);
+		}
+		set
+		{
+			PlayerPrefs.SetInt("SET_CAMERA", value);
+		}
 	}
 
 	// 0 tilt, 1 buttons, 2 wheel.
 	public int ControlType
 	{
-		get => PlayerPrefs.GetInt("SET_CONTROL", 1);
-		set => PlayerPrefs.SetInt("SET_CONTROL", value);
+		get
+		{
+			return PlayerPrefs.GetInt("SET_CONTROL", 1);
+		}
+		set
+		{
+			PlayerPrefs.SetInt("SET_CONTROL", value);
+		}
 	}
 
 	public void SetUseMirrors(bool b)
