@@ -541,7 +541,7 @@ public class CarsView : PanelBase<CarsView>
 	private void BonusStart()
 	{
 		SoundManager.Instance.PlayAudio("click");
-		if (PlayerManager.Instance.GetTickets(1) && bonus.IsOK)
+		if (bonus.IsOK && PlayerManager.Instance.GetTickets(1))
 		{
 			bonus.StartBonusGame();
 			UpdateTickets();

@@ -12,6 +12,8 @@ public class MenuView:PanelBase<MenuView>
     public Button btnExit;
     public Button btnGame1;
     public Button btnGame2;
+    public Button btnRank;
+    public Button btnLevel;
 
     public override void Awake ()
     {
@@ -23,6 +25,8 @@ public class MenuView:PanelBase<MenuView>
 		RegisterBtn(btnExit,OnBtnExitClick);
         RegisterBtn(btnGame1,OnBtnGameClick,1);
         RegisterBtn(btnGame2,OnBtnGameClick,2);
+        RegisterBtn(btnRank,OnBtnRankClick);
+        RegisterBtn(btnLevel,OnBtnLevelClick);
 
         // This sets MessageWindow.Instance. ShowMessage calls from other panels rely on this Awake
         // having run.

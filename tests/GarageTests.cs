@@ -134,7 +134,7 @@ public class GarageTests : GameTest
 	[Fact]
 	public void TheBonusSpinCostsADiamondAndPaysCoinsThenTheCarIsBack()
 	{
-		Do("click MenuView.btnPlay", "click CarsView.btnBonus", "click CarsView.btnBonusStart");
+		Do("click MenuView.btnPlay", "click CarsView.btnBonus", "click CarsView.btnBonusStart", "frames 1", "click CarsView.btnBonusStart");
 		Assert.Equal(9, PlayerManager.Instance.Tickets);
 		Assert.False(CarsView.Instance.CarPos.activeInHierarchy);
 		Do("frames 61");
@@ -185,10 +185,14 @@ public class GarageTests : GameTest
 	public void LeaderboardAndAchievementsSignInAndReport()
 	{
 		PlayerManager.Instance.Score1 = 35;
-		Do("click MenuView.btnPlay", "click CarsView.btnRank", "click CarsView.btnLevel");
+		Do("click MenuView.btnRank", "click MenuView.btnLevel");
 		Assert.Contains("signed in", output.ToString());
 		Assert.Equal(35, Social.scores["LEADERBOARD_ID"]);
 		Assert.Equal(new[] { "ACHIEVEMENT_ID_1", "ACHIEVEMENT_ID_2", "ACHIEVEMENT_ID_3" }, Social.progress.Keys.OrderBy(k => k));
+		PlayerManager.Instance.Score2 = 55;
+		Do("click MenuView.btnPlay", "click CarsView.btnRank", "click CarsView.btnLevel");
+		Assert.Equal(55, Social.scores["LEADERBOARD_ID"]);
+		Assert.Equal(4, Social.progress.Count);
 	}
 
 	[Fact]
