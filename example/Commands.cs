@@ -33,7 +33,7 @@ public static class Commands
 				EngineHost.Call(button.onClick.Invoke);
 				return "";
 			case "hold":
-				return Hold(w[1], int.Parse(w[2]));
+				return Hold(w.Skip(1).SkipLast(1).ToArray(), int.Parse(w[w.Length - 1]));
 			case "frames":
 				Frames(int.Parse(w[1]));
 				return "";
@@ -66,16 +66,17 @@ public static class Commands
 		}
 	}
 
-	// Presses the button's pointer handlers, runs n frames, releases.
-	static string Hold(string target, int n)
+	// Presses each button's pointer handlers, runs n frames, releases them all.
+	static string Hold(string[] targets, int n)
 	{
-		GameObject go = ((Component)Target(target)).gameObject;
-		if (!go.activeInHierarchy)
+		GameObject[] gos = targets.Select(t => ((Component)Target(t)).gameObject).ToArray();
+		int off = Array.FindIndex(gos, go => !go.activeInHierarchy);
+		if (off >= 0)
 		{
-			return target + " is not active";
+			return targets[off] + " is not active";
 		}
-		IPointerUpHandler[] ups = go.GetComponentsInChildren<IPointerUpHandler>();
-		foreach (IPointerDownHandler h in go.GetComponentsInChildren<IPointerDownHandler>())
+		IPointerUpHandler[] ups = gos.SelectMany(go => go.GetComponentsInChildren<IPointerUpHandler>()).ToArray();
+		foreach (IPointerDownHandler h in gos.SelectMany(go => go.GetComponentsInChildren<IPointerDownHandler>()))
 		{
 			EngineHost.Call(() => h.OnPointerDown(new PointerEventData()));
 		}
