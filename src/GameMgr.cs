@@ -306,6 +306,7 @@ public class GameMgr
 		PanelBase<GameView>.Instance.ShowPanel();
 		Time.timeScale = 1f;
 		over = false;
+		coins = 0;
 		lineCarControl.Body.transform.localPosition = Vector3.zero;
 		lineCarControl.rigi.isKinematic = false;
 		lineCarControl.collider.isTrigger = false;
@@ -365,7 +366,7 @@ public class GameMgr
 			lineCarControl.bodyRotationX = 2f;
 			lineCarControl.bodyRotationZ = 4f;
 			break;
-		case 4:
+		case 3:
 			lineCarControl.bodyRotationY = 4f;
 			lineCarControl.bodyRotationX = 2f;
 			lineCarControl.bodyRotationZ = 4f;

@@ -65,11 +65,15 @@ public class MapView:PanelBase<MapView>
     {
         SoundManager.Instance.PlayAudio("click");
 
-        // ShowPanel clears the police flag, so mode One turns it on again here, right before
-        // loading.
+        // Police is set from the chosen mode right before loading: on for mode One, off for the
+        // others, whatever modes were picked before.
         if (MapManager.Instance.currentMap.type == Map.Type.One)
         {
             GameMgr.Instance.police = true;
+        }
+        else
+        {
+            GameMgr.Instance.police = false;
         }
 
         GameManager.LoadGame(Load);
@@ -171,8 +175,8 @@ public class MapView:PanelBase<MapView>
     void SelectedType(int i)
     {
         SoundManager.Instance.PlayAudio("click");
-        // Indices outside 0-3 change nothing. Only case 0 sets police. The other cases leave it as
-        // ShowPanel reset it.
+        // Indices outside 0-3 change nothing. Only case 0 sets police. OnBtnPlayClick sets it
+        // again from the mode.
         switch(i)
         {
             case 0:

@@ -213,10 +213,11 @@ public class GarageTests : GameTest
 		Do("click MapView.btnLocked1");
 		Assert.Equal("NOT Enough Coins", Message);
 		PlayerManager.Instance.Coins = 5000;
-		Do("click MapView.btnLocked1", "click MapView.btnMap1", "click MapView.btnNext", "click MapView.btnType2", "click MapView.btnPlay", "frames 2");
+		Do("click MapView.btnLocked1", "click MapView.btnMap1", "click MapView.btnNext", "click MapView.btnType0", "click MapView.btnType2", "click MapView.btnPlay", "frames 2");
 		Assert.Equal(5000 - MapManager.Instance.mapList[1].Price, PlayerManager.Instance.Coins);
 		Assert.Equal("Play1", SceneManager.GetActiveScene().name);
 		Assert.Equal(Map.Type.Timer, MapManager.Instance.currentMap.type);
+		Assert.False(GameMgr.Instance.police);
 		Assert.True(GameInfoView.Instance.imgTime.gameObject.activeSelf);
 	}
 

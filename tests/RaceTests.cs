@@ -140,6 +140,8 @@ public class RaceTests : GameTest
 	public void ARewardedVideoContinuesAfterACrash()
 	{
 		ToRace();
+		int coins = PlayerManager.Instance.Coins;
+		GameMgr.Instance.coins = 30;
 		Crash();
 		Do("click OverView.btnFree");
 		Assert.Contains("[ads] rewarded video", output.ToString());
@@ -149,6 +151,9 @@ public class RaceTests : GameTest
 		float z = Car.transform.position.z;
 		Do("hold GameView.btnThrottleA 30");
 		Assert.True(Car.transform.position.z > z);
+		Crash();
+		Assert.True(GameMgr.Instance.over);
+		Assert.Equal(coins + 30, PlayerManager.Instance.Coins);
 	}
 
 	[Fact]
