@@ -171,7 +171,7 @@ public class CarsView : PanelBase<CarsView>
 			num5 = num6 / num7;
 		}
 		// The CanvasScaler must sit on this panel's direct parent, or the next lines throw.
-		CanvasScaler component = base.transform.parent.GetComponent<CanvasScaler>();
+		CanvasScaler component = transform.parent.GetComponent<CanvasScaler>();
 		if (num5 == 0f)
 		{
 			component.matchWidthOrHeight = 1f;
@@ -664,10 +664,10 @@ public class CarsView : PanelBase<CarsView>
 		}
 		// Bars are scaled against fixed caps: speed 200, the others 50. MaxSpeed 150 gives 0.75.
 		// Unity clamps fillAmount, so values past a cap show a full bar.
-		imgSpeed.fillAmount = (float)car.MaxSpeed / 200f;
-		imgBrake.fillAmount = (float)car.Brake / 50f;
-		imgFuel.fillAmount = (float)car.Fuel / 50f;
-		imgAcc.fillAmount = (float)car.Acc / 50f;
+		imgSpeed.fillAmount = car.MaxSpeed / 200f;
+		imgBrake.fillAmount = car.Brake / 50f;
+		imgFuel.fillAmount = car.Fuel / 50f;
+		imgAcc.fillAmount = car.Acc / 50f;
 		Lock = car.Locked;
 	}
 

@@ -11,13 +11,13 @@ public class GameContext : MonoBehaviour
 	private void Awake()
 	{
 		Screen.sleepTimeout = -1;
-		if ((bool)gameContext)
+		if (gameContext)
 		{
-			Object.Destroy(base.gameObject);
+			Object.Destroy(gameObject);
 			return;
 		}
 		gameContext = this;
-		Object.DontDestroyOnLoad(base.gameObject);
+		Object.DontDestroyOnLoad(gameObject);
 		GameManager.SetPackage("com.racing.moto.mar.iracing");
 		GameInterface gameInterfaceImp = new GameInterfaceImp();
 		gameInterfaceImp.SetInterface(gameInterfaceImp);

@@ -253,7 +253,7 @@ public class GameMgr
 			PanelBase<OverView>.Instance.UpdateOverInfo(score, coins, PlayerManager.Instance.Score2, distance, miss, highSpeedAll);
 			break;
 		}
-		if((bool)obj){
+		if(obj){
 			PoolW.Instance.HideAICar(obj);
 		}
 		GameManager.GameOver(PanelBase<OverView>.Instance.ShowPanel);

@@ -12,7 +12,7 @@ public class SoundManager : MonoBehaviour
 
 	private void Awake()
 	{
-		if ((bool)Instance)
+		if (Instance)
 		{
 			Object.Destroy(gameObject);
 			return;
