@@ -153,32 +153,32 @@ public class CarsView : PanelBase<CarsView>
 		RegisterBtn(btnOpenShopPanel1, OnBtnOpenShopClick);
 		RegisterBtn(btnOpenShopPanel2, OnBtnOpenShopClick);
 		RegisterBtn(btnGift, OnBtnGiftClick);
-		// The reference layout is 854x480 (about 1.779). num5 only acts as a flag: it is nonzero
+		// The reference layout is 854x480 (about 1.779). The scale only acts as a flag: it is nonzero
 		// when the screen is narrower than that.
-		float num = 854f;
-		float num2 = 480f;
-		float num3 = 0f;
-		float num4 = 0f;
-		float num5 = 0f;
-		num3 = Screen.width;
-		num4 = Screen.height;
-		float num6 = num / num2;
-		float num7 = num3 / num4;
+		float width = 854f;
+		float height = 480f;
+		float widthScreen = 0f;
+		float heightScreen = 0f;
+		float scale = 0f;
+		widthScreen = Screen.width;
+		heightScreen = Screen.height;
+		float wh = width / height;
+		float wh2 = widthScreen / heightScreen;
 		// On 800x480 (1.667) the screen is narrower, so the scaler matches width. On 2340x1080
-		// (2.167) num5 stays 0, so it matches height.
-		if (num7 < num6)
+		// (2.167) scale stays 0, so it matches height.
+		if (wh2 < wh)
 		{
-			num5 = num6 / num7;
+			scale = wh / wh2;
 		}
 		// The CanvasScaler must sit on this panel's direct parent, or the next lines throw.
-		CanvasScaler component = transform.parent.GetComponent<CanvasScaler>();
-		if (num5 == 0f)
+		CanvasScaler cs = transform.parent.GetComponent<CanvasScaler>();
+		if (scale == 0f)
 		{
-			component.matchWidthOrHeight = 1f;
+			cs.matchWidthOrHeight = 1f;
 		}
 		else
 		{
-			component.matchWidthOrHeight = 0f;
+			cs.matchWidthOrHeight = 0f;
 		}
 	}
 
@@ -598,9 +598,9 @@ public class CarsView : PanelBase<CarsView>
 		// The prefab must carry an AudioListener and a Rigidbody, or these lines throw. Disabling
 		// the listener keeps the scene from having a second active listener.
 		CurrCarObj.GetComponent<AudioListener>().enabled = false;
-		Rigidbody component = CurrCarObj.GetComponent<Rigidbody>();
+		Rigidbody rigi = CurrCarObj.GetComponent<Rigidbody>();
 		// Kinematic, so physics cannot move the preview car.
-		component.isKinematic = true;
+		rigi.isKinematic = true;
 		// SetParent with false, followed by the resets, places the car exactly at CarPos
 		// regardless of the prefab's world transform.
 		CurrCarObj.transform.SetParent(CarPos.transform, false);

@@ -65,8 +65,7 @@ public class GameInfoView : PanelBase<GameInfoView>
 	{
 		// "00" rounds and pads to two digits: 7.6 shows "08".
 		txtCurrentSpeed.text = speed.ToString("00");
-		Vector3 localEulerAngles = default(Vector3);
-		localEulerAngles.x = (localEulerAngles.y = 0f);
+		Vector3 localEulerAngles = Vector3.zero;
 		// The needle sweeps from 165° at speed 0 to 10° at 150. At 75 it points to 87.5°. Lerp
 		// clamps, so speeds over 150 stay at 10°.
 		localEulerAngles.z = Mathf.Lerp(165f, 10f, speed / 150f);

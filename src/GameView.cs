@@ -62,10 +62,10 @@ public class GameView : PanelBase<GameView>
 		UIGameObject.SetActive(false);
 		// Only AudioSources on active objects are found. Whatever resumes the game has to
 		// re-enable them.
-		AudioSource[] array = UnityEngine.Object.FindObjectsOfType<AudioSource>();
-		for (int i = 0; i < array.Length; i++)
+		AudioSource[] audios = UnityEngine.Object.FindObjectsOfType<AudioSource>();
+		for (int i = 0; i < audios.Length; i++)
 		{
-			array[i].enabled = false;
+			audios[i].enabled = false;
 		}
 		GameManager.GamePause(PanelBase<PauseView>.Instance.ShowPanel);
 	}
