@@ -6,11 +6,20 @@ namespace AdNetwork
 {
 	public static class Ads
 	{
-		public static void Initialize(string appId) => Debug.Log("[ads] init " + appId);
+		public static void Initialize(string appId)
+		{
+			Debug.Log("[ads] init " + appId);
+		}
 
-		public static void ShowBanner(string adUnitId) => Debug.Log("[ads] banner " + adUnitId + " shown");
+		public static void ShowBanner(string adUnitId)
+		{
+			Debug.Log("[ads] banner " + adUnitId + " shown");
+		}
 
-		public static void HideBanner(string adUnitId) => Debug.Log("[ads] banner " + adUnitId + " hidden");
+		public static void HideBanner(string adUnitId)
+		{
+			Debug.Log("[ads] banner " + adUnitId + " hidden");
+		}
 
 		public static void ShowInterstitial(string adUnitId, Action onClosed)
 		{

@@ -8,7 +8,10 @@ namespace GooglePlayGames.BasicApi
 	{
 		public class Builder
 		{
-			public PlayGamesClientConfiguration Build() => new PlayGamesClientConfiguration();
+			public PlayGamesClientConfiguration Build()
+			{
+				return new PlayGamesClientConfiguration();
+			}
 		}
 	}
 }
@@ -25,7 +28,10 @@ namespace GooglePlayGames
 		{
 		}
 
-		public static PlayGamesPlatform Activate() => Instance;
+		public static PlayGamesPlatform Activate()
+		{
+			return Instance;
+		}
 
 		public void Authenticate(Action<bool> callback)
 		{
@@ -34,6 +40,9 @@ namespace GooglePlayGames
 			callback(true);
 		}
 
-		public bool IsAuthenticated() => authenticated;
+		public bool IsAuthenticated()
+		{
+			return authenticated;
+		}
 	}
 }

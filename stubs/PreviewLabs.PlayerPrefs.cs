@@ -29,13 +29,25 @@ namespace PreviewLabs
 			}
 		}
 
-		static string Str(float f) => f.ToString("R", inv);
+		static string Str(float f)
+		{
+			return f.ToString("R", inv);
+		}
 
-		static float Flt(string s) => float.Parse(s, inv);
+		static float Flt(string s)
+		{
+			return float.Parse(s, inv);
+		}
 
-		public static bool HasKey(string key) => Prefs.ContainsKey(key);
+		public static bool HasKey(string key)
+		{
+			return Prefs.ContainsKey(key);
+		}
 
-		public static void DeleteAll() => Prefs.Clear();
+		public static void DeleteAll()
+		{
+			Prefs.Clear();
+		}
 
 		public static void Flush()
 		{
@@ -44,21 +56,45 @@ namespace PreviewLabs
 			File.WriteAllLines(file, lines);
 		}
 
-		public static string GetString(string key, string def = "") => HasKey(key) ? prefs[key] : def;
+		public static string GetString(string key, string def = "")
+		{
+			return HasKey(key) ? prefs[key] : def;
+		}
 
-		public static void SetString(string key, string value) => Prefs[key] = value;
+		public static void SetString(string key, string value)
+		{
+			Prefs[key] = value;
+		}
 
-		public static int GetInt(string key, int def = 0) => HasKey(key) ? int.Parse(prefs[key], inv) : def;
+		public static int GetInt(string key, int def = 0)
+		{
+			return HasKey(key) ? int.Parse(prefs[key], inv) : def;
+		}
 
-		public static void SetInt(string key, int value) => Prefs[key] = value.ToString(inv);
+		public static void SetInt(string key, int value)
+		{
+			Prefs[key] = value.ToString(inv);
+		}
 
-		public static float GetFloat(string key, float def = 0) => HasKey(key) ? Flt(prefs[key]) : def;
+		public static float GetFloat(string key, float def = 0)
+		{
+			return HasKey(key) ? Flt(prefs[key]) : def;
+		}
 
-		public static void SetFloat(string key, float value) => Prefs[key] = Str(value);
+		public static void SetFloat(string key, float value)
+		{
+			Prefs[key] = Str(value);
+		}
 
-		public static bool GetBool(string key, bool def = false) => HasKey(key) ? prefs[key] == "1" : def;
+		public static bool GetBool(string key, bool def = false)
+		{
+			return HasKey(key) ? prefs[key] == "1" : def;
+		}
 
-		public static void SetBool(string key, bool value) => Prefs[key] = value ? "1" : "0";
+		public static void SetBool(string key, bool value)
+		{
+			Prefs[key] = value ? "1" : "0";
+		}
 
 		public static Color GetColor(string key, Color def = default)
 		{
@@ -68,6 +104,9 @@ namespace PreviewLabs
 			return new Color(c[0], c[1], c[2], c[3]);
 		}
 
-		public static void SetColor(string key, Color value) => Prefs[key] = string.Join(" ", new[] { value.r, value.g, value.b, value.a }.Select(Str));
+		public static void SetColor(string key, Color value)
+		{
+			Prefs[key] = string.Join(" ", new[] { value.r, value.g, value.b, value.a }.Select(Str));
+		}
 	}
 }
